@@ -1,0 +1,26 @@
+using UnityEngine;
+
+namespace VacuumShaders.TextureAdjustments
+{
+	// What the shaders share, as a .cginc would.
+	public static class ShaderTools
+	{
+		// Adjust_Grayscale's default weights.
+		public static readonly Vector3 luminanceWeights = new Vector3(0.222f, 0.707f, 0.071f);
+
+		public static float Luminance(Color _color)
+		{
+			return Vector3.Dot(new Vector3(_color.r, _color.g, _color.b), luminanceWeights);
+		}
+
+		// A pseudo-random value in 0..1, a hash of uv and seed: the same input gives the same output.
+		public static float Random(Vector2 _uv, float _seed = 0)
+		{
+			uint h = (uint)System.BitConverter.SingleToInt32Bits(_uv.x) * 73856093u;
+			h ^= (uint)System.BitConverter.SingleToInt32Bits(_uv.y) * 19349663u;
+			h ^= (uint)System.BitConverter.SingleToInt32Bits(_seed) * 83492791u;
+			h ^= h >> 16; h *= 0x85ebca6bu; h ^= h >> 13; h *= 0xc2b2ae35u; h ^= h >> 16;
+			return (h & 0xFFFFFF) / 16777216f;
+		}
+	}
+}
