@@ -14,7 +14,7 @@ namespace VacuumShaders.TextureAdjustments
 		{
 			Color c = tex2D(material, "_MainTex", uv);
 			Vector4 st = material.GetVector("_V_TA_ColorOvarLay_ColorTexureTilingOffset");
-			Color layer = material.GetColor("_V_TA_ColorOvarLay_Color") * tex2D(material, "_V_TA_ColorOvarLay_ColorTexure", new Vector2(uv.x * st.x + st.z, uv.y * st.y + st.w));
+			Color layer = material.GetColor("_V_TA_ColorOvarLay_Color") * tex2D(material, "_V_TA_ColorOvarLay_ColorTexure", ShaderTools.TilingOffset(uv, st));
 			float intensity = material.GetFloat("_V_TA_ColorOvarLay_Intensity");
 			string mode = (material.shaderKeywords?[0] ?? "").Replace("COLOROVERLAY_", "");
 

@@ -13,7 +13,7 @@ namespace VacuumShaders.TextureAdjustments
 		public override Color Fragment(Material material, int pass, Vector2 uv)
 		{
 			Vector4 st = material.GetVector("_V_TA_MaskTexureTilingOffset");
-			Color mask = tex2D(material, "_V_TA_MaskTexure", new Vector2(uv.x * st.x + st.z, uv.y * st.y + st.w));
+			Color mask = tex2D(material, "_V_TA_MaskTexure", ShaderTools.TilingOffset(uv, st));
 			int channel = material.GetInt("_Channels");
 			float m = channel == 4 ? ShaderTools.Luminance(mask) : mask[channel];
 			if (material.GetInt("_V_TA_MaskInvert") == 1) m = 1 - m;

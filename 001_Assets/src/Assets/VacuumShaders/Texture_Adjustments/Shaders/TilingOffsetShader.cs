@@ -12,7 +12,7 @@ namespace VacuumShaders.TextureAdjustments
 
 		public override Color Fragment(Material material, int pass, Vector2 uv)
 		{
-			return tex2D(material, "_MainTex", CanvasTools.TilingOffset(uv, material.GetVector("_V_TA_TilingOffset_ST")));
+			return tex2D(material, "_MainTex", ShaderTools.TilingOffset(uv, material.GetVector("_V_TA_TilingOffset_ST")));
 		}
 	}
 }

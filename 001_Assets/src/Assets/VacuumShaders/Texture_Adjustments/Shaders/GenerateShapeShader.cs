@@ -14,7 +14,7 @@ namespace VacuumShaders.TextureAdjustments
 		{
 			Vector2 p = uv * (Vector2)material.GetVector("_V_TA_GenerateShape_CountHW");
 			p = new Vector2(p.x - Mathf.Floor(p.x) - 0.5f, p.y - Mathf.Floor(p.y) - 0.5f);
-			p = Rotate(p, -material.GetFloat("_V_TA_GenerateShape_Angle")) / ((Vector2)material.GetVector("_V_TA_GenerateShape_WidthHeight") * 0.5f);
+			p = ShaderTools.Rotate(p, -material.GetFloat("_V_TA_GenerateShape_Angle")) / ((Vector2)material.GetVector("_V_TA_GenerateShape_WidthHeight") * 0.5f);
 
 			float sides = material.GetFloat("_V_TA_GenerateShape_Sides"), r = p.magnitude;
 			if (sides != 360)

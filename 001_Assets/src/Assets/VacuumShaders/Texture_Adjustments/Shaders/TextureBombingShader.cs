@@ -26,7 +26,7 @@ namespace VacuumShaders.TextureAdjustments
 				Vector4 a = random[2 * i % random.Length], b = random[(2 * i + 1) % random.Length];
 				Vector2 p = (uv - new Vector2(a.x, a.y)) * Mathf.Lerp(scale.x, scale.y, a.z);
 				if (rotate)
-					p = CanvasTools.Rotate(p, a.w * 360);
+					p = ShaderTools.Rotate(p, a.w * 360);
 				p += new Vector2(0.5f, 0.5f);
 				if (p.x < 0 || p.x > 1 || p.y < 0 || p.y > 1)
 					continue;

@@ -13,8 +13,8 @@ namespace VacuumShaders.TextureAdjustments
 		public override Color Fragment(Material material, int pass, Vector2 uv)
 		{
 			Vector2 pivot = material.GetVector("_V_TA_Rotator_PivotPoint");
-			uv = pivot + CanvasTools.Rotate(uv - pivot, material.GetFloat("_V_TA_Rotator_Angle"));
-			return tex2D(material, "_MainTex", CanvasTools.TilingOffset(uv, material.GetVector("_V_TA_Rotator_ST")));
+			uv = pivot + ShaderTools.Rotate(uv - pivot, material.GetFloat("_V_TA_Rotator_Angle"));
+			return tex2D(material, "_MainTex", ShaderTools.TilingOffset(uv, material.GetVector("_V_TA_Rotator_ST")));
 		}
 	}
 }

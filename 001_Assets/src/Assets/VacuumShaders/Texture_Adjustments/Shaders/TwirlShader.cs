@@ -13,8 +13,8 @@ namespace VacuumShaders.TextureAdjustments
 		public override Color Fragment(Material material, int pass, Vector2 uv)
 		{
 			Vector2 pivot = material.GetVector("_V_TA_Twirl_PivotPoint"), d = uv - pivot;
-			uv = pivot + CanvasTools.Rotate(d, material.GetFloat("_V_TA_Twirl_Strength") * d.magnitude);
-			return tex2D(material, "_MainTex", CanvasTools.TilingOffset(uv, material.GetVector("_V_TA_Twirl_ST")));
+			uv = pivot + ShaderTools.Rotate(d, material.GetFloat("_V_TA_Twirl_Strength") * d.magnitude);
+			return tex2D(material, "_MainTex", ShaderTools.TilingOffset(uv, material.GetVector("_V_TA_Twirl_ST")));
 		}
 	}
 }

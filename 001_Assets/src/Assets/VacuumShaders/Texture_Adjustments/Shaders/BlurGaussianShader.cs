@@ -14,7 +14,7 @@ namespace VacuumShaders.TextureAdjustments
 
 		public override Color Fragment(Material material, int pass, Vector2 uv)
 		{
-			Vector2 texel = CanvasTools.Texel(material), step = pass == 0 ? new Vector2(texel.x, 0) : new Vector2(0, texel.y);
+			Vector2 texel = ShaderTools.Texel(material), step = pass == 0 ? new Vector2(texel.x, 0) : new Vector2(0, texel.y);
 			Color sum = tex2D(material, "_MainTex", uv) * weights[0];
 			for (int i = 1; i < weights.Length; i++)
 				sum += (tex2D(material, "_MainTex", uv + step * i) + tex2D(material, "_MainTex", uv - step * i)) * weights[i];
