@@ -26,6 +26,7 @@ namespace UnityEngine
 		internal static void CallLogMessageReceived(string message, LogType type) { logMessageReceived?.Invoke(message, string.Empty, type); }
 
 		public static bool isEditor { get { return true; } }
+		public static string streamingAssetsPath { get; set; } = System.IO.Path.Combine(System.IO.Directory.GetCurrentDirectory(), "Assets", "StreamingAssets");
 	}
 
 	public static class SystemInfo
