@@ -4,7 +4,7 @@ using NAudio.Wave;
 
 namespace UnityEngine
 {
-	public enum AudioType { UNKNOWN = 0, WAV = 20 }
+	public enum AudioType { WAV = 20 }
 
 	public class AudioClip : Object
 	{

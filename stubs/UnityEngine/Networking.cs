@@ -8,10 +8,7 @@ namespace UnityEngine
 {
 	public class AssetBundle : Object { }
 
-	public class AsyncOperation
-	{
-		public bool isDone { get; internal set; }
-	}
+	public class AsyncOperation { }
 
 	internal static class AssetFiles
 	{
@@ -34,10 +31,10 @@ namespace UnityEngine.Networking
 	{
 		public enum Result { InProgress, Success, ConnectionError, ProtocolError, DataProcessingError }
 
+		readonly string url;
 		readonly Type assetType;
 		internal Object asset;
 
-		public string url { get; }
 		public Result result { get; private set; } = Result.InProgress;
 		public string error { get; private set; }
 
@@ -59,7 +56,7 @@ namespace UnityEngine.Networking
 				error = e.Message;
 				result = Result.ConnectionError;
 			}
-			return new UnityWebRequestAsyncOperation { isDone = true };
+			return new UnityWebRequestAsyncOperation();
 		}
 
 		public void Dispose() { }
