@@ -234,15 +234,22 @@ public class LocalizationTests : IDisposable
 	}
 
 	[Fact]
-	public void Example_ShowsEachEntryInTheLanguageGivenAndKeepsTheCurrentOneForAnUnknownLanguage()
+	public void Example_PrintsEachEntryInTheLanguageGivenAndKeepsTheCurrentOneForAnUnknownLanguage()
 	{
-		DataboxLocalization localization = Make();
-		Text hello = MakeText("Hello"), bye = MakeText("Bye");
-		SceneManager.LoadScene("Example");
-		localization.SetLanguage("French");
-		Assert.Equal(("Bonjour {name} {day}", "Bye"), (hello.text, bye.text));
-		localization.SetLanguage("Klingon");
-		Assert.Equal("French", localization.GetCurrentLanguageKey());
-		Assert.Equal(("Bonjour {name} {day}", "Bye"), (hello.text, bye.text));
+		File.WriteAllText(Path.Combine(dir, "Texts.csv"), Csv);
+		string french = RunExample("French"), klingon = RunExample("Klingon");
+		Assert.Contains("Language: French\nHello: Bonjour {name} {day}\nBye: Bye\n", french);
+		Assert.Contains("Language: English\nHello: Hello, {name}\nBye: Bye\n", klingon);
+	}
+
+	string RunExample(string language)
+	{
+		TextWriter console = Console.Out;
+		StringWriter output = new StringWriter { NewLine = "\n" };
+		Console.SetOut(output);
+		try { Assert.Equal(0, Program.Main(new[] { "localize", Path.Combine(dir, "Texts.csv"), language })); }
+		finally { Console.SetOut(console); }
+		foreach (Component component in Resources.FindObjectsOfTypeAll<Component>()) Object.DestroyImmediate(component.gameObject);
+		return output.ToString();
 	}
 }
