@@ -38,31 +38,18 @@ namespace VacuumShaders.TextureAdjustments
 				}
 
 				Color bomb = tex2D(material, prefix + "BombTexture", p);
-				Vector3 rgb = HueShift(new Vector3(bomb.r, bomb.g, bomb.b), b.y * hue * 360);
-				Vector3 tinted = Vector3.Lerp(Vector3.one, Rainbow(b.z), tint);
+				Vector3 hsl = ColorShaderTools.RGBToHSL(bomb);
+				hsl.x += b.y * hue;
+				Color rgb = ColorShaderTools.HSLToRGB(hsl, 1) * Color.Lerp(Color.white, ColorShaderTools.HSLToRGB(new Vector3(b.z, 1, 0.5f), 1), tint);
 				float ba = bomb.a * (1 - b.w * fade);
 
-				c = new Color(Mathf.Lerp(c.r, rgb.x * tinted.x, ba), Mathf.Lerp(c.g, rgb.y * tinted.y, ba), Mathf.Lerp(c.b, rgb.z * tinted.z, ba), c.a);
+				c = new Color(Mathf.Lerp(c.r, rgb.r, ba), Mathf.Lerp(c.g, rgb.g, ba), Mathf.Lerp(c.b, rgb.b, ba), c.a);
 				alpha = Mathf.Lerp(alpha, 1, ba);
 			}
 
 			if (material.GetFloat(prefix + "SaveAlpha") == 1)
 				c.a = alpha;
 			return c;
-		}
-
-		// rgb turned about the grey axis by degrees.
-		static Vector3 HueShift(Vector3 _rgb, float _degrees)
-		{
-			float cos = Mathf.Cos(_degrees * Mathf.Deg2Rad), sin = Mathf.Sin(_degrees * Mathf.Deg2Rad), k = 0.57735f;
-			Vector3 cross = new Vector3(k * (_rgb.z - _rgb.y), k * (_rgb.x - _rgb.z), k * (_rgb.y - _rgb.x));
-			return _rgb * cos + cross * sin + Vector3.one * (k * k * (_rgb.x + _rgb.y + _rgb.z) * (1 - cos));
-		}
-
-		// The fully saturated colour of hue h (0..1).
-		static Vector3 Rainbow(float _h)
-		{
-			return new Vector3(Mathf.Clamp01(Mathf.Abs(_h * 6 - 3) - 1), Mathf.Clamp01(2 - Mathf.Abs(_h * 6 - 2)), Mathf.Clamp01(2 - Mathf.Abs(_h * 6 - 4)));
 		}
 	}
 }
