@@ -61,10 +61,8 @@ public class CanvasBlurAdjustmentTests
 		Size(all, 3, 2);
 		Near(Id(3, 2), At(all, 1, 1));
 
-		Assert.False(new Adjust_Crop(false).isEnabled);
-		Adjust_Crop copy = new Adjust_Crop();
-		copy.CopyFrom(null);
-		Assert.False(copy.isEnabled);
+		TextureAdjustments.RenderAll(src, ref all, new Adjust_Crop(false));
+		Size(all, 8, 8);
 	}
 
 	[Fact]

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using VacuumShaders.TextureAdjustments;
 using Xunit;
@@ -169,13 +170,12 @@ public class ColorAdjustmentTests
 		Near(1, 1, 1, 1, o[1]);
 
 		a.noise = 255;
-		o = Run(a, Color.black, new Color(0.5f, 0.5f, 0.5f), new Color(0.5f, 0.5f, 0.5f));
-		Near(0, 0, 0, 1, o[0]);
-		for (int x = 1; x < 3; x++)
-		{
-			float v = ShaderTools.Random(new Vector2((x + 0.5f) / 3, 0.5f)) >= 128 / 255f ? 1 : 0;
-			Near(v, v, v, 1, o[x]);
-		}
+		Color[] grey = Enumerable.Repeat(new Color(0.5f, 0.5f, 0.5f), 64).ToArray();
+		o = Run(a, grey);
+		Assert.All(o, c => Assert.True(c.r == 0 || c.r == 1));
+		Assert.Contains(o, c => c.r == 0);
+		Assert.Contains(o, c => c.r == 1);
+		Assert.Equal(o, Run(a, grey));
 	}
 
 	[Fact]

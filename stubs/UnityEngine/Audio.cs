@@ -8,28 +8,11 @@ namespace UnityEngine
 
 	public class AudioClip : Object
 	{
-		float[] data;
-
-		public int samples { get; private set; }
-		public int channels { get; private set; }
-		public int frequency { get; private set; }
-
-		public bool GetData(float[] data, int offsetSamples)
-		{
-			System.Array.Copy(this.data, offsetSamples * channels, data, 0, data.Length);
-			return true;
-		}
-
-		// Reads a PCM WAV file, its samples interleaved as Unity keeps them.
+		// Reads a PCM WAV file's header: a file that is not one fails the load.
 		internal static AudioClip FromWav(string path)
 		{
-			using (WaveFileReader reader = new WaveFileReader(path))
-			{
-				int channels = reader.WaveFormat.Channels;
-				float[] data = new float[reader.SampleCount * channels];
-				reader.ToSampleProvider().Read(data);
-				return new AudioClip { name = Path.GetFileNameWithoutExtension(path), data = data, samples = (int)reader.SampleCount, channels = channels, frequency = reader.WaveFormat.SampleRate };
-			}
+			using (new WaveFileReader(path))
+				return new AudioClip { name = Path.GetFileNameWithoutExtension(path) };
 		}
 	}
 }

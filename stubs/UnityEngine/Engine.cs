@@ -4,7 +4,7 @@ using System;
 namespace UnityEngine
 {
 	public enum LogType { Error, Assert, Warning, Log, Exception }
-	public enum ColorSpace { Uninitialized = -1, Gamma = 0, Linear = 1 }
+	public enum ColorSpace { Gamma = 0, Linear = 1 }
 
 	public static class Debug
 	{

@@ -57,9 +57,7 @@ namespace UnityEngine
 
 		public Material(Shader shader) { this.shader = shader; }
 
-		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
-
-		public bool IsKeywordEnabled(string keyword) { return shaderKeywords != null && Array.IndexOf(shaderKeywords, keyword) >= 0; }
+		public Texture mainTexture { get { return GetTexture("_MainTex"); } }
 
 		public void SetFloat(string name, float value) { floats[name] = value; }
 		public float GetFloat(string name) { return floats.TryGetValue(name, out float value) ? value : 0f; }

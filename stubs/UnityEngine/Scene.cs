@@ -3,11 +3,10 @@ using System;
 
 namespace UnityEngine.SceneManagement
 {
-	public enum LoadSceneMode { Single, Additive }
+	public enum LoadSceneMode { Single }
 
 	public struct Scene
 	{
-		public string name { get; internal set; }
 	}
 
 	public static class SceneManager
@@ -17,7 +16,7 @@ namespace UnityEngine.SceneManagement
 		// The scene is the objects made so far: loading it only tells sceneLoaded.
 		public static void LoadScene(string sceneName)
 		{
-			sceneLoaded?.Invoke(new Scene { name = sceneName }, LoadSceneMode.Single);
+			sceneLoaded?.Invoke(new Scene(), LoadSceneMode.Single);
 		}
 	}
 }

@@ -7,11 +7,11 @@ using BigGustave;
 
 namespace UnityEngine
 {
-	public enum TextureWrapMode { Repeat, Clamp, Mirror, MirrorOnce }
-	public enum FilterMode { Point, Bilinear, Trilinear }
-	public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+	public enum TextureWrapMode { Repeat, Clamp, Mirror }
+	public enum FilterMode { Point, Bilinear }
+	public enum TextureFormat { RGBA32 = 4, ARGB32 = 5 }
 	public enum RenderTextureFormat { ARGB32 = 0, Default = 7 }
-	public enum RenderTextureReadWrite { Default, Linear, sRGB }
+	public enum RenderTextureReadWrite { Default, Linear }
 
 	public class Texture : Object
 	{
@@ -68,7 +68,8 @@ namespace UnityEngine
 			if (filterMode == FilterMode.Point)
 				return data[Wrap(Mathf.FloorToInt(u * w), w) + Wrap(Mathf.FloorToInt(v * h), h) * w];
 
-			float x = u * w - 0.5f, y = v * h - 0.5f;
+			// Weights in steps of 1/256, as a GPU's 8-bit sub-texel precision: a texel centre samples that texel alone.
+			float x = (float)Math.Round((u * w - 0.5f) * 256) / 256, y = (float)Math.Round((v * h - 0.5f) * 256) / 256;
 			int ix = Mathf.FloorToInt(x), iy = Mathf.FloorToInt(y);
 			float fx = x - ix, fy = y - iy;
 			int x0 = Wrap(ix, w), x1 = Wrap(ix + 1, w), y0 = Wrap(iy, h), y1 = Wrap(iy + 1, h);
@@ -89,11 +90,6 @@ namespace UnityEngine
 						int period = size * 2;
 						int m = ((i % period) + period) % period;
 						return m < size ? m : period - 1 - m;
-					}
-				case TextureWrapMode.MirrorOnce:
-					{
-						int m = i < 0 ? -i - 1 : i;
-						return Mathf.Clamp(m, 0, size - 1);
 					}
 				default:
 					return ((i % size) + size) % size;

@@ -12,7 +12,7 @@ namespace VacuumShaders.TextureAdjustments
 
 		public override Color Fragment(Material material, int pass, Vector2 uv)
 		{
-			int samples = Mathf.Max(1, (int)material.GetFloat("_V_TA_BlurDirectional_Samples"));
+			int samples = (int)material.GetFloat("_V_TA_BlurDirectional_Samples");
 			Vector2 step = material.GetVector("_V_TA_BlurDirectional_Direction");
 			Color sum = Color.clear;
 			for (int i = 0; i < samples; i++)

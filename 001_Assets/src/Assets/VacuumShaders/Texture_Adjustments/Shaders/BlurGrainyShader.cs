@@ -12,7 +12,7 @@ namespace VacuumShaders.TextureAdjustments
 
 		public override Color Fragment(Material material, int pass, Vector2 uv)
 		{
-			int samples = Mathf.Max(1, material.GetInt("_V_TA_BlurGrainy_Samples"));
+			int samples = material.GetInt("_V_TA_BlurGrainy_Samples");
 			float radius = material.GetFloat("_V_TA_BlurGrainy_Radius"), aspect = (float)material.mainTexture.height / material.mainTexture.width;
 			Color sum = Color.clear;
 			for (int i = 0; i < samples; i++)

@@ -5,9 +5,6 @@ namespace VacuumShaders.TextureAdjustments
 	// "Hidden/VacuumShaders/Texture Adjustments/Edge Padding": passes 0 and 1 fill transparent pixels from their 4 or 8 neighbours; pass 2 takes _AlphaSource's alpha.
 	public class EdgePaddingShader : Shader
 	{
-		// Alpha that an 8-bit target stores as above 0 (bilinear sampling at texel centres may blend in a trace of a neighbour).
-		const float visible = 0.5f / 255;
-
 		public EdgePaddingShader()
 		{
 			name = "Hidden/VacuumShaders/Texture Adjustments/Edge Padding";
@@ -18,7 +15,7 @@ namespace VacuumShaders.TextureAdjustments
 			Color c = tex2D(material, "_MainTex", uv);
 			if (pass == 2)
 				return new Color(c.r, c.g, c.b, tex2D(material, "_AlphaSource", uv).a);
-			if (c.a >= visible)
+			if (c.a > 0)
 				return c;
 
 			Vector2 res = material.GetVector("_Resolution");
@@ -30,7 +27,7 @@ namespace VacuumShaders.TextureAdjustments
 					if ((x == 0 && y == 0) || (pass == 0 && x != 0 && y != 0))
 						continue;
 					Color n = tex2D(material, "_MainTex", uv + new Vector2(x * res.x, y * res.y));
-					if (n.a >= visible) { sum += n; count++; }
+					if (n.a > 0) { sum += n; count++; }
 				}
 			return count == 0 ? c : new Color(sum.r / count, sum.g / count, sum.b / count, 1);
 		}

@@ -3,7 +3,7 @@ using UnityEngine;
 namespace VacuumShaders.TextureAdjustments
 {
 	// "Hidden/VacuumShaders/Texture Adjustments/GenerateGradient": a linear, radial, diamond or angle gradient through _V_TA_Gradient_Texture.
-	public class GenerateGradientShader : GenerateShader
+	public class GenerateGradientShader : Shader
 	{
 		public GenerateGradientShader()
 		{

@@ -3,7 +3,7 @@ using UnityEngine;
 namespace VacuumShaders.TextureAdjustments
 {
 	// "Hidden/VacuumShaders/Texture Adjustments/GenerateShape": an ellipse or regular polygon, filled or outlined, centred in each cell.
-	public class GenerateShapeShader : GenerateShader
+	public class GenerateShapeShader : Shader
 	{
 		public GenerateShapeShader()
 		{
