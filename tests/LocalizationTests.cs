@@ -14,9 +14,9 @@ using Object = UnityEngine.Object;
 
 public class LocalizationTests : IDisposable
 {
-	const string Csv = "Entry,Data,Type,English,French\nLanguages,Languages,,English,French\n"
+	const string Csv = "Entry,Data,Type,English,French,German\nLanguages,Languages,,English,French,German\n"
 		+ "Hello,Localization,LocalizationTypeText,\"Hello, {name}\",Bonjour {name} {day}\nBye,Localization,LocalizationTypeText,Bye,\n"
-		+ "Logo,Localization,LocalizationTypeStreamingAsset,en.png,fr.png\nSound,Localization,LocalizationTypeStreamingAsset,en.wav,fr.wav\n"
+		+ "Logo,Localization,LocalizationTypeStreamingAsset,en.png,fr.png,\nSound,Localization,LocalizationTypeStreamingAsset,en.wav,fr.wav\n"
 		+ "Bundle,Localization,LocalizationTypeStreamingAsset,ui_en,ui_fr\nIcon,Localization,LocalizationTypeAddressable,Assets/en.png,Assets/fr.png\n";
 
 	readonly string dir = Directory.CreateTempSubdirectory("localization").FullName;
@@ -123,7 +123,9 @@ public class LocalizationTests : IDisposable
 		localization.SetLanguageISOCode("en");
 		Assert.Equal(("English", "en", 2), (localization.GetCurrentLanguageKey(), localization.GetCurrentLanguageIso(), changed));
 		Assert.Equal("Bye", text.text);
-		Assert.Equal(new[] { "English", "French" }, localization.GetLanguages().ConvertAll(l => l.languageKey));
+		localization.SetLanguageISOCode("de");
+		Assert.Equal("German", localization.GetCurrentLanguageKey());
+		Assert.Equal(new[] { "English", "French", "German" }, localization.GetLanguages().ConvertAll(l => l.languageKey));
 	}
 
 	[Fact]
@@ -169,6 +171,9 @@ public class LocalizationTests : IDisposable
 		Assert.Equal(Color.blue, Load<Texture2D>(done => localization.GetAsset("Texts", "Icon", done)).GetPixels()[0]);
 
 		bool called = false;
+		localization.SetLanguage("German");
+		localization.GetAsset<Texture2D>("Texts", "Logo", t => called = true);
+		Assert.StartsWith("Error: Databox Localization: Could not load streaming asset", logs[^1]);
 		localization.GetAsset<string>("Texts", "Logo", s => called = true);
 		Assert.False(called);
 		Assert.StartsWith("Error: Databox Localization: Unsupported type for streaming asset.", logs[^1]);
@@ -179,7 +184,7 @@ public class LocalizationTests : IDisposable
 	{
 		DataboxObject database = Make().databoxObject;
 		LanguagesType languages = database.GetData<LanguagesType>("Texts", "Languages", "Languages");
-		Assert.Equal(new[] { "English:en", "French:fr" }, languages.languages.ConvertAll(l => l.languageKey + ":" + l.languageCode));
+		Assert.Equal(new[] { "English:en", "French:fr", "German:de" }, languages.languages.ConvertAll(l => l.languageKey + ":" + l.languageCode));
 
 		LocalizationType hello = database.GetData<LocalizationType>("Texts", "Hello", "Hello");
 		Assert.Equal((LocalizationType.Type.text, "Hello, {name}", "Bonjour {name} {day}"), (hello.type, hello.terms["English"].text, hello.terms["French"].text));
@@ -227,7 +232,13 @@ public class LocalizationTests : IDisposable
 		Assert.Equal("English", languages.currentLanguage.languageKey);
 		GUILayout.Click("x");
 		languages.DrawEditor(database);
-		Assert.Equal(new[] { "French" }, languages.languages.ConvertAll(l => l.languageKey));
+		Assert.Equal(new[] { "French", "German" }, languages.languages.ConvertAll(l => l.languageKey));
+		LocalizationType hello = database.GetData<LocalizationType>("Texts", "Hello", "Hello");
+		GUILayout.Type("Bonjour {name} {day}", "Salut");
+		GUILayout.Type("fr.png", "de.png");
+		hello.DrawEditor(database);
+		logo.DrawEditor(database);
+		Assert.Equal(("French,German", "Salut", "de.png"), (string.Join(",", hello.terms.Keys), hello.terms["French"].text, logo.terms["French"].resourcePath));
 		GUILayout.Click("Clear");
 		languages.DrawEditor(database);
 		Assert.Empty(languages.languages);

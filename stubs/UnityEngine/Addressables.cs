@@ -1,5 +1,6 @@
 // Stand-in for Unity's Addressables package: not its code, only the members that the project calls. A key is an
-// asset path (Assets/...) read from the current folder with the web requests' loaders; loading ends at once.
+// asset path (Assets/...) read from the current folder with the web requests' loaders; loading ends at once,
+// a failed load with a null Result and its error logged.
 using System;
 using System.IO;
 using UnityEngine.ResourceManagement.AsyncOperations;
@@ -10,7 +11,15 @@ namespace UnityEngine.AddressableAssets
 	{
 		public static AsyncOperationHandle<TObject> LoadAssetAsync<TObject>(object key)
 		{
-			return new AsyncOperationHandle<TObject>((TObject)(object)AssetFiles.Load(typeof(TObject), Path.Combine(Directory.GetCurrentDirectory(), key.ToString())));
+			try
+			{
+				return new AsyncOperationHandle<TObject>((TObject)(object)AssetFiles.Load(typeof(TObject), Path.Combine(Directory.GetCurrentDirectory(), key.ToString())));
+			}
+			catch (Exception e)
+			{
+				Debug.LogError("Addressables: could not load " + key + ": " + e.Message);
+				return new AsyncOperationHandle<TObject>(default);
+			}
 		}
 	}
 }

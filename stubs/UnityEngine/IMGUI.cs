@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (immediate-mode GUI): not Unity's code, only the members that the project calls.
-// Each control prints a line; Button returns true once for a label queued with Click, the stand-in's mouse.
+// Each control prints a line; Button returns true once for a label queued with Click, the stand-in's mouse,
+// and TextField returns once the new text queued with Type for the text it shows, its keyboard.
 using System;
 using System.Collections.Generic;
 
@@ -15,8 +16,11 @@ namespace UnityEngine
 	public static class GUILayout
 	{
 		static readonly List<string> clicks = new List<string>();
+		static readonly Dictionary<string, string> typed = new Dictionary<string, string>();
 
 		public static void Click(string label) { clicks.Add(label); }
+
+		public static void Type(string text, string newText) { typed[text] = newText; }
 
 		public static GUILayoutOption Width(float width) { return new GUILayoutOption(); }
 
@@ -33,7 +37,7 @@ namespace UnityEngine
 		public static string TextField(string text, params GUILayoutOption[] options)
 		{
 			Console.WriteLine("TextField: " + text);
-			return text;
+			return typed.Remove(text, out string newText) ? newText : text;
 		}
 
 		public sealed class VerticalScope : IDisposable

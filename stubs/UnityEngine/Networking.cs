@@ -51,7 +51,7 @@ namespace UnityEngine.Networking
 				asset = AssetFiles.Load(assetType, url);
 				result = Result.Success;
 			}
-			catch (IOException e)
+			catch (Exception e)
 			{
 				error = e.Message;
 				result = Result.ConnectionError;

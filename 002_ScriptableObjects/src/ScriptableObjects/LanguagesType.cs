@@ -158,7 +158,7 @@ namespace Databox.Localization
                 string languageCode = "";
                 foreach (string key in allSystemLanguages.Keys)
                 {
-                    if (key.ToLower().Contains(_rowValue.values[i].ToLower()))
+                    if (languageCode == "" && key.ToLower().Contains(_rowValue.values[i].ToLower()))
                     {
                         languageCode = allSystemLanguages[key];
                     }

@@ -21,6 +21,27 @@ namespace Databox.Localization
         bool isDragging = false;
         [NonSerialized] public DataboxObject databoxObject;
 
+        public override void DrawEditor(DataboxObject _databoxObject)
+        {
+            databoxObject = _databoxObject;
+            Refresh();
+            foreach (KeyValuePair<string, LocalizationData> term in terms)
+            {
+                using (new GUILayout.HorizontalScope("Box"))
+                {
+                    GUILayout.Label(term.Key);
+                    if (type == Type.text)
+                    {
+                        term.Value.text = GUILayout.TextField(term.Value.text);
+                    }
+                    else
+                    {
+                        term.Value.resourcePath = GUILayout.TextField(term.Value.resourcePath);
+                    }
+                }
+            }
+        }
+
         void Refresh()
         {
             if (databoxObject == null)
