@@ -83,8 +83,10 @@ public class CanvasBlurAdjustmentTests
 	{
 		Texture2D src = Tex(2, 2, Id);
 		Texture2D o = Run(new Adjust_Rotator { angle = 90 }, src);
-		Near(Id(1, 0), At(o, 0, 0));
-		Near(Id(0, 0), At(o, 0, 1));
+		Near(Id(0, 1), At(o, 0, 0));
+		Near(Id(1, 1), At(o, 0, 1));
+		o = Run(new Adjust_Rotator { angle = 90, pivotPoint = Vector2.zero, wrapMode = TextureWrapMode.Clamp }, src);
+		Near(Id(0, 0), At(o, 1, 0));
 
 		o = Run(new Adjust_Rotator { offset = new Vector2(0.5f, 0) }, src);
 		Near(Id(0, 0), At(o, 1, 0));
@@ -245,6 +247,11 @@ public class CanvasBlurAdjustmentTests
 
 		b = new Adjust_TextureBombing { texture = Tex(4, 4, Id), isFlipBook = true, hue = 1, color = 1, transparency = 1 };
 		Assert.Equal(Run(b, bomb).GetPixels(), Run(b, bomb).GetPixels());
+
+		b = new Adjust_TextureBombing { texture = Tex(16, 16, (x, y) => (x - 7.5f) * (x - 7.5f) + (y - 7.5f) * (y - 7.5f) < 64 ? Color.red : Color.clear), count = 1, rotate = false, randomSeed = 3 };
+		Color[] px = Run(b, Tex(64, 32, (x, y) => Color.black)).GetPixels();
+		int[] on = Enumerable.Range(0, px.Length).Where(i => px[i].r > 0.5f).ToArray();
+		Assert.Equal(on.Max(i => i % 64) - on.Min(i => i % 64), on.Max(i => i / 64) - on.Min(i => i / 64));
 	}
 
 	[Fact]

@@ -41,6 +41,8 @@ public class ColorAdjustmentTests
 		a.channel = Adjust_Levels.CHANNEL.A;
 		a.outputMinR = 255; a.outputMaxR = 0; a.outputMaxA = 127.5f;
 		Near(0.7f, 0.2f, 0.8f, 0.25f, Run(a, c)[0]);
+		a = new Adjust_Levels { inputMin = 128, inputMax = 128 };
+		Near(0, 1, 1, 0.5f, Run(a, new Color(0.3f, 128 / 255f, 0.8f, 0.5f))[0]);
 	}
 
 	[Fact]
@@ -55,9 +57,10 @@ public class ColorAdjustmentTests
 		Near(0, 0, 1, 1, o[1]);
 
 		a.selectionType = Adjust_HueSaturateLightness.SELECTION_TYPE.ByRange;
-		o = Run(a, new Color(1, 0, 0.6f), Color.blue);
-		Near(0.6f, 1, 0, 1, o[0]);
+		o = Run(a, new Color(1, 0, 0.6f), Color.blue, Color.red);
+		Near(0.76f, 0.6f, 0.24f, 1, o[0]);
 		Near(0, 0, 1, 1, o[1]);
+		Near(0, 1, 0, 1, o[2]);
 	}
 
 	[Fact]
@@ -65,6 +68,8 @@ public class ColorAdjustmentTests
 	{
 		Adjust_BrightnessContrast a = new Adjust_BrightnessContrast { brightness = 10, contrast = 100 };
 		Near(0.7f, 0.1f, 1, 0.3f, Run(a, new Color(0.5f, 0.2f, 0.8f, 0.3f))[0]);
+		a = new Adjust_BrightnessContrast { contrast = 100, alphaCoeff = 0 };
+		Near(0.5f, 0.5f, 0.5f, 0.5f, Run(a, new Color(0.5f, 0.5f, 0.5f, 0.25f))[0]);
 	}
 
 	[Fact]
@@ -77,9 +82,10 @@ public class ColorAdjustmentTests
 
 		a.selectionType = Adjust_ColorReplace.SELECTION_TYPE.ByRange;
 		a.angle = 120;
-		o = Run(a, Color.red, Color.green);
+		o = Run(a, Color.red, Color.green, new Color(1, 1, 0));
 		Near(1, 0, 0, 1, o[0]);
 		Near(0, 0.5f, 0.5f, 1, o[1]);
+		Near(5 / 6f, 5 / 6f, 1 / 6f, 1, o[2]);
 	}
 
 	[Fact]

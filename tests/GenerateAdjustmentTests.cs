@@ -44,6 +44,10 @@ public class GenerateAdjustmentTests
 		g.type = Adjust_GenerateGradient.TYPE.Angle;
 		px = Render(g);
 		Near(0.5f, px[5].r); Near(0.75f, px[6].r); Near(0.25f, px[9].r);
+
+		g.type = Adjust_GenerateGradient.TYPE.Linear; g.angle = 90;
+		px = Render(g);
+		for (int y = 0; y < 4; y++) Near(y * 0.25f, px[4 * y].r);
 	}
 
 	[Fact]
@@ -82,6 +86,7 @@ public class GenerateAdjustmentTests
 		Assert.All(a, c => { Assert.InRange(c.r, 0, 1); Near(1, c.a); });
 		Assert.Equal(16, a.Select(c => c.r).Distinct().Count());
 		Assert.Contains(a, c => c.r != c.g);
+		Assert.True(Render(n, 64, 64).Distinct().Count() > 4090);
 
 		n.monochromatic = true;
 		Assert.All(Render(n), c => { Assert.Equal(c.r, c.g); Assert.Equal(c.r, c.b); });
@@ -130,7 +135,7 @@ public class GenerateAdjustmentTests
 		Pattern("0110 0110 0110 0110", Render(s));
 
 		s.angle = 0; s.height = 1; s.shapeType = Adjust_GenerateShape.SHAPE_TYPE.Triangle;
-		Pattern("1111 1111 1111 0110", Render(s));
+		Pattern("0000 0110 0110 0000", Render(s));
 		s.shapeType = Adjust_GenerateShape.SHAPE_TYPE.NGone; s.sides = 6;
 		Pattern("0110 1111 1111 0110", Render(s));
 

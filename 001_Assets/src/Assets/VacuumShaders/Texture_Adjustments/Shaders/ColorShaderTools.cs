@@ -27,7 +27,7 @@ namespace VacuumShaders.TextureAdjustments
 			return t < 1 / 6f ? p + (q - p) * 6 * t : t < 0.5f ? q : t < 2 / 3f ? p + (q - p) * (2 / 3f - t) * 6 : p;
 		}
 
-		// type 0 None, 1 ByColor, 2 ByRange, read from the properties named prefix + KeyColor, Threshold, Boost, RangeMin, RangeMax.
+		// type 0 None, 1 ByColor, 2 ByRange, read from the properties named prefix + KeyColor, Threshold, Boost, Angle, RangeMin, RangeMax.
 		public static float SelectionWeight(Material material, string prefix, Color c, int type)
 		{
 			if (type == 1)
@@ -37,10 +37,8 @@ namespace VacuumShaders.TextureAdjustments
 				return Mathf.Clamp01(material.GetFloat(prefix + "Boost") * (1 - d * (6 - material.GetFloat(prefix + "Threshold"))));
 			}
 			if (type != 2) return 1;
-			float h = RGBToHSL(c).x, min = material.GetFloat(prefix + "RangeMin"), max = material.GetFloat(prefix + "RangeMax");
-			for (int i = -1; i <= 1; i++)
-				if (h + i >= min && h + i <= max) return 1;
-			return 0;
+			float h = Mathf.Abs(Mathf.Repeat(RGBToHSL(c).x - material.GetFloat(prefix + "Angle") + 0.5f, 1) - 0.5f);
+			return Mathf.Clamp01(1 - 2 * h / (material.GetFloat(prefix + "RangeMax") - material.GetFloat(prefix + "RangeMin")));
 		}
 	}
 }

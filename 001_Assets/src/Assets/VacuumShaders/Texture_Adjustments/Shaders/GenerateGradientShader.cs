@@ -12,7 +12,7 @@ namespace VacuumShaders.TextureAdjustments
 
 		public override Color Fragment(Material material, int pass, Vector2 uv)
 		{
-			Vector2 p = ShaderTools.Rotate(uv - new Vector2(0.5f, 0.5f), material.GetFloat("_V_TA_Gradient_Angle"));
+			Vector2 p = ShaderTools.Rotate(uv - new Vector2(0.5f, 0.5f), -material.GetFloat("_V_TA_Gradient_Angle"));
 
 			float t;
 			switch (material.GetInt("_GradientTypeID"))

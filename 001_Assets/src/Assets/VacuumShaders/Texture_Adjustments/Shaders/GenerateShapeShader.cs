@@ -20,7 +20,7 @@ namespace VacuumShaders.TextureAdjustments
 			if (sides != 360)
 			{
 				float sector = 2 * Mathf.PI / sides, a = Mathf.Atan2(p.x, p.y) + Mathf.PI;
-				r *= Mathf.Cos(Mathf.Floor(0.5f + a / sector) * sector - a);
+				r *= Mathf.Cos(Mathf.Floor(0.5f + a / sector) * sector - a) / (sides == 4 ? 1 : Mathf.Cos(sector / 2));
 			}
 
 			bool inside = r <= 1 && r >= 1 - material.GetFloat("_V_TA_GenerateShape_Thickness");

@@ -18,7 +18,7 @@ namespace VacuumShaders.TextureAdjustments
 			Vector4 outMin = material.GetVector("_V_TA_Levels_OutputMin"), outMax = material.GetVector("_V_TA_Levels_OutputMax");
 			for (int i = 0; i < 4; i++)
 			{
-				float v = Mathf.Pow(Mathf.Clamp01((c[i] - inMin[i]) / (inMax[i] - inMin[i])), 1 / gamma[i]);
+				float v = Mathf.Pow(inMax[i] == inMin[i] ? (c[i] < inMin[i] ? 0 : 1) : Mathf.Clamp01((c[i] - inMin[i]) / (inMax[i] - inMin[i])), 1 / gamma[i]);
 				c[i] = outMin[i] + (outMax[i] - outMin[i]) * v;
 			}
 			return c;

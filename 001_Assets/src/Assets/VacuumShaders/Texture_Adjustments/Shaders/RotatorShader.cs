@@ -13,7 +13,7 @@ namespace VacuumShaders.TextureAdjustments
 		public override Color Fragment(Material material, int pass, Vector2 uv)
 		{
 			Vector2 pivot = material.GetVector("_V_TA_Rotator_PivotPoint");
-			uv = pivot + ShaderTools.Rotate(uv - pivot, material.GetFloat("_V_TA_Rotator_Angle"));
+			uv = pivot + ShaderTools.Rotate(uv - pivot, -material.GetFloat("_V_TA_Rotator_Angle"));
 			return tex2D(material, "_MainTex", ShaderTools.TilingOffset(uv, material.GetVector("_V_TA_Rotator_ST")));
 		}
 	}

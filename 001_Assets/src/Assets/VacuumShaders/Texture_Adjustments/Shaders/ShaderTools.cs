@@ -16,10 +16,12 @@ namespace VacuumShaders.TextureAdjustments
 		// A pseudo-random value in 0..1, a hash of uv and seed: the same input gives the same output.
 		public static float Random(Vector2 _uv, float _seed = 0)
 		{
-			uint h = (uint)System.BitConverter.SingleToInt32Bits(_uv.x) * 73856093u;
-			h ^= (uint)System.BitConverter.SingleToInt32Bits(_uv.y) * 19349663u;
-			h ^= (uint)System.BitConverter.SingleToInt32Bits(_seed) * 83492791u;
-			h ^= h >> 16; h *= 0x85ebca6bu; h ^= h >> 13; h *= 0xc2b2ae35u; h ^= h >> 16;
+			uint h = 0x9e3779b9u;
+			foreach (float v in new[] { _uv.x, _uv.y, _seed })
+			{
+				h ^= (uint)System.BitConverter.SingleToInt32Bits(v);
+				h ^= h >> 16; h *= 0x85ebca6bu; h ^= h >> 13; h *= 0xc2b2ae35u; h ^= h >> 16;
+			}
 			return (h & 0xFFFFFF) / 16777216f;
 		}
 
