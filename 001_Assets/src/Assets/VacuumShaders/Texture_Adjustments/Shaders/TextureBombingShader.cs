@@ -24,7 +24,7 @@ namespace VacuumShaders.TextureAdjustments
 			for (int i = 0, count = material.GetInt(prefix + "Bomb_Count"); i < count; i++)
 			{
 				Vector4 a = random[2 * i % random.Length], b = random[(2 * i + 1) % random.Length];
-				Vector2 p = (uv - new Vector2(a.x, a.y)) / ShaderTools.Texel(material) / material.mainTexture.width * Mathf.Lerp(scale.x, scale.y, a.z);
+				Vector2 p = (uv - new Vector2(a.x, a.y)) / ShaderTools.Texel(material) * (Mathf.Lerp(scale.x, scale.y, a.z) / material.mainTexture.width);
 				if (rotate)
 					p = ShaderTools.Rotate(p, a.w * 360);
 				p += new Vector2(0.5f, 0.5f);
