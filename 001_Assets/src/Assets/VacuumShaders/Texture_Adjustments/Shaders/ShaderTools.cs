@@ -16,13 +16,15 @@ namespace VacuumShaders.TextureAdjustments
 		// A pseudo-random value in 0..1, a hash of uv and seed: the same input gives the same output.
 		public static float Random(Vector2 _uv, float _seed = 0)
 		{
-			uint h = 0x9e3779b9u;
-			foreach (float v in new[] { _uv.x, _uv.y, _seed })
-			{
-				h ^= (uint)System.BitConverter.SingleToInt32Bits(v);
-				h ^= h >> 16; h *= 0x85ebca6bu; h ^= h >> 13; h *= 0xc2b2ae35u; h ^= h >> 16;
-			}
+			uint h = Mix(Mix(Mix(0x9e3779b9u, _uv.x), _uv.y), _seed);
 			return (h & 0xFFFFFF) / 16777216f;
+		}
+
+		static uint Mix(uint _h, float _v)
+		{
+			_h ^= (uint)System.BitConverter.SingleToInt32Bits(_v);
+			_h ^= _h >> 16; _h *= 0x85ebca6bu; _h ^= _h >> 13; _h *= 0xc2b2ae35u; _h ^= _h >> 16;
+			return _h;
 		}
 
 		public static Vector2 Rotate(Vector2 _v, float _degrees)
