@@ -140,6 +140,11 @@ public class CanvasBlurAdjustmentTests
 		float[] expected = { 11 / 16f, 5 / 16f, 1 / 16f, 0 };
 		for (int x = 0; x < 4; x++)
 			Near(new Color(expected[x], expected[x], expected[x], 1), At(o, x, 3));
+
+		// Disabled, it leaves the source as it is, downsample or not.
+		o = Run(new Adjust_BlurGaussian(false) { downSample = 1 }, Tex(8, 8, (x, y) => x % 2 == 0 ? Color.white : Color.black));
+		Near(Color.white, At(o, 0, 0));
+		Near(Color.black, At(o, 1, 0));
 	}
 
 	[Fact]

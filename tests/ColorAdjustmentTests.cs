@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using VacuumShaders.TextureAdjustments;
+using VacuumShaders.TextureExtensions;
 using Xunit;
 
 public class ColorAdjustmentTests
@@ -118,6 +119,14 @@ public class ColorAdjustmentTests
 		Near(0.5f, 0, 0, 0.5f, o[0]);
 		Near(0.5f, 0, 0, 0.5f, o[2]);
 		Near(0, 0, 0.5f, 0.5f, o[3]);
+
+		// A material with an empty keyword list blends in the default mode.
+		Material m = new Material(Shader.Find(Adjust_ColorOverlay.shaderName)) { shaderKeywords = new string[0] };
+		RenderTexture rt = new RenderTexture(1, 1, 0);
+		Texture2D dst = null;
+		TextureAdjustments.Blit(Tex(1, 1, c), rt, m);
+		rt.ToTexture2D(ref dst);
+		Near(0.5f, 0.2f, 0.8f, 0.5f, dst.GetPixels()[0]);
 	}
 
 	[Fact]
@@ -214,6 +223,16 @@ public class ColorAdjustmentTests
 		Color[] o = Run(a, new Color(0.2f, 0.4f, 0.6f), new Color(0.2f, 0.4f, 0.6f));
 		Near(0.8f, 0.4f, 0.6f, 1, o[0]);
 		Near(0.35f, 0.4f, 0.6f, 1, o[1]);
+
+		// The Texture2D overload blends the source with the adjusted pixels already in the destination.
+		Mask mask = new Mask { texture = Tex(2, 1, Color.red, Color.black), channel = Mask.MASK_CHANNEL.Red };
+		Texture2D src = Tex(2, 1, new Color(0.2f, 0.4f, 0.6f), new Color(0.2f, 0.4f, 0.6f)), dst = Tex(2, 1, new Color(0.8f, 0.4f, 0.6f), new Color(0.8f, 0.4f, 0.6f));
+		mask.Apply(src, ref dst);
+		Near(0.8f, 0.4f, 0.6f, 1, dst.GetPixels()[0]);
+		Near(0.2f, 0.4f, 0.6f, 1, dst.GetPixels()[1]);
+		RenderTexture rt = null;
+		mask.Apply(src, ref rt, false);
+		Assert.Equal((2, 1), (rt.width, rt.height));
 	}
 
 	[Fact]
@@ -222,5 +241,10 @@ public class ColorAdjustmentTests
 		Adjust_BrightnessContrast a = new Adjust_BrightnessContrast { brightness = 20 };
 		a.includeChannel.green = false;
 		Near(0.4f, 0.4f, 0.8f, 1, Run(a, new Color(0.2f, 0.4f, 0.6f))[0]);
+
+		// The Texture2D overload keeps the destination's adjusted pixels in the channels included.
+		Texture2D dst = Tex(1, 1, new Color(0.8f, 0.9f, 0.1f));
+		a.includeChannel.Apply(Tex(1, 1, new Color(0.2f, 0.4f, 0.6f)), ref dst);
+		Near(0.8f, 0.4f, 0.1f, 1, dst.GetPixels()[0]);
 	}
 }

@@ -140,6 +140,11 @@ public class LocalizationTests : IDisposable
 
 		Assert.Equal("", localization.GetText("Texts", "Nothing"));
 		Assert.StartsWith("Warning: Databox Localization: Localisation not found in table: Texts entry: Nothing", logs[^1]);
+		// Bye has no German term: with German current and default, its text is empty.
+		LanguagesType languages = localization.databoxObject.GetDataOfType<LanguagesType>();
+		languages.defaultLanguage = languages.languages[2];
+		localization.SetLanguage("German");
+		Assert.Equal("", localization.GetText("Texts", "Bye"));
 		localization.databoxObject = null;
 		Assert.Equal("", localization.GetText("Texts", "Hello"));
 		Assert.Equal("Error: No Databox object assigned.", logs[^1]);
@@ -169,8 +174,10 @@ public class LocalizationTests : IDisposable
 
 		bool called = false;
 		localization.SetLanguage("German");
-		localization.GetAsset<Texture2D>("Texts", "Logo", t => called = true);
+		localization.GetAsset<Texture2D>("Texts", "Logo", t => called = t == null);
+		Assert.True(called);
 		Assert.StartsWith("Error: Databox Localization: Could not load streaming asset", logs[^1]);
+		called = false;
 		localization.GetAsset<string>("Texts", "Logo", s => called = true);
 		Assert.False(called);
 		Assert.StartsWith("Error: Databox Localization: Unsupported type for streaming asset.", logs[^1]);

@@ -76,21 +76,22 @@ namespace Databox.Localization
             //set the state to ready
             localizationReady = true;
 
-            //notify all UI objects that they can load there text
-            if (OnLocalizationReady != null)
-            {
-                OnLocalizationReady();
-            }
-
             LanguagesType languageTable = databoxObject.GetDataOfType<LanguagesType>();
             if (languageTable.useSystemLangauge == true)
             {
-                //set the language to the language of the operating system
+                //set the language to the language of the operating system, else the default one
+                languageTable.currentLanguage = languageTable.defaultLanguage;
                 SetLanguageISOCode(System.Globalization.CultureInfo.CurrentCulture.TwoLetterISOLanguageName);
             }
             else
             {
                 SetLanguageISOCode(languageTable.defaultLanguage.languageCode);
+            }
+
+            //notify all UI objects that they can load there text
+            if (OnLocalizationReady != null)
+            {
+                OnLocalizationReady();
             }
         }
 
@@ -103,6 +104,7 @@ namespace Databox.Localization
                 if (languageTable.languages[i].languageKey.Contains(_language))
                 {
                     languageTable.currentLanguage = languageTable.languages[i];
+                    if (languageTable.languages[i].languageKey == _language) break;
                 }
             }
 
@@ -127,6 +129,7 @@ namespace Databox.Localization
                 if (languageTable.languages[i].languageCode.Contains(_code))
                 {
                     languageTable.currentLanguage = languageTable.languages[i];
+                    if (languageTable.languages[i].languageCode == _code) break;
                 }
             }
 
@@ -149,6 +152,7 @@ namespace Databox.Localization
             if (languageTable.currentLanguage == null)
             {
                 Debug.LogWarning("Databox Localization: No default language has been set");
+                return "";
             }
             return languageTable.currentLanguage.languageKey;
         }
@@ -214,7 +218,7 @@ namespace Databox.Localization
             }
 
             //fall back to the default language if there was no text found
-            if (string.IsNullOrEmpty(text))
+            if (string.IsNullOrEmpty(text) && localisation.terms.ContainsKey(langSettings.defaultLanguage.languageKey))
             {
                 text = localisation.terms[langSettings.defaultLanguage.languageKey].text;
             }

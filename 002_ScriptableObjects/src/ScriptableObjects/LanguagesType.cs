@@ -91,6 +91,7 @@ namespace Databox.Localization
                 if (languages[i].languageKey.Contains(_language))
                 {
                     currentLanguage = languages[i];
+                    if (languages[i].languageKey == _language) break;
                 }
             }
 
@@ -109,6 +110,7 @@ namespace Databox.Localization
                 {
                     currentLanguage = languages[i];
                     Debug.Log("new language" + languages[i].languageKey);
+                    if (languages[i].languageCode == _code) break;
                 }
             }
 

@@ -48,7 +48,7 @@ namespace Databox.Localization
             {
                 databoxObject = FindDataboxObject();
             }
-            if (databoxObject == null) Debug.LogError("No Databox object is set as Localization table. Define a Databox object as localization table in the config menu");
+            if (databoxObject == null) { Debug.LogError("No Databox object is set as Localization table. Define a Databox object as localization table in the config menu"); return; }
             LanguagesType languages = databoxObject.GetDataOfType<LanguagesType>();
 
             for (int i = 0; i < languages.languages.Count; i++)
@@ -94,7 +94,7 @@ namespace Databox.Localization
                 text = terms[languages.defaultLanguage.languageKey].text;
             }
 
-            if (string.IsNullOrEmpty(text))
+            if (string.IsNullOrEmpty(text) && terms.ContainsKey(languages.defaultLanguage.languageKey))
             {
                 text = terms[languages.defaultLanguage.languageKey].text;
             }

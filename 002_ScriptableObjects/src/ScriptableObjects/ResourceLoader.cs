@@ -42,6 +42,7 @@ namespace Databox.Localization.Utils
                 if (request.result != UnityWebRequest.Result.Success)
                 {
                     Debug.LogError("Databox Localization: Could not load streaming asset " + path + ": " + request.error);
+                    _onLoadingComplete(default);
                     yield break;
                 }
 

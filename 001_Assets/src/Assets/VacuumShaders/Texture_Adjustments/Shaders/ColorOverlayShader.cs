@@ -16,7 +16,7 @@ namespace VacuumShaders.TextureAdjustments
 			Vector4 st = material.GetVector("_V_TA_ColorOvarLay_ColorTexureTilingOffset");
 			Color layer = material.GetColor("_V_TA_ColorOvarLay_Color") * tex2D(material, "_V_TA_ColorOvarLay_ColorTexure", ShaderTools.TilingOffset(uv, st));
 			float intensity = material.GetFloat("_V_TA_ColorOvarLay_Intensity");
-			string mode = (material.shaderKeywords?[0] ?? "").Replace("COLOROVERLAY_", "");
+			string mode = (material.shaderKeywords?.Length > 0 ? material.shaderKeywords[0] ?? "" : "").Replace("COLOROVERLAY_", "");
 
 			Color blended = layer;
 			Vector3 a = ColorShaderTools.RGBToHSL(c), b = ColorShaderTools.RGBToHSL(layer);
