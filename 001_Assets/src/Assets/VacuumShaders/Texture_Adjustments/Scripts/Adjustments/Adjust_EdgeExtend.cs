@@ -96,7 +96,7 @@ namespace VacuumShaders.TextureAdjustments
 			int newWidth = _srcTexture.width + Mathf.Max(left, 0) + Mathf.Max(right, 0);
 			int newHeight = _srcTexture.height + Mathf.Max(top, 0) + Mathf.Max(bottom, 0);
 
-			RenderTexture rTemp = RenderTexture.active;
+			RenderTexture activeRenderTexture = RenderTexture.active;
 			RenderTexture.active = null;
 
 			if (_srcTexture == _dstTexture)
@@ -117,7 +117,7 @@ namespace VacuumShaders.TextureAdjustments
 				TextureAdjustments.Blit(_srcTexture, _dstTexture, material, -1);
 			}
 
-			RenderTexture.active = rTemp;
+			RenderTexture.active = activeRenderTexture;
 		}
 		#endregion
 	}
