@@ -242,7 +242,7 @@ namespace Databox.Localization
         
         public void GetAsset<T>(string _table, string _entry, string _value, Action<T> OnLoadingComplete)
         {
-            LocalizationType localisation = (LocalizationType)databoxObject.GetData<LocalizationType>(_table, _entry, _value);
+            LocalizationType localisation = databoxObject.GetData<LocalizationType>(_table, _entry, _value);
             switch (localisation.type)
             {
                 case LocalizationType.Type.streamingAsset:
